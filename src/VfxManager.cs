@@ -1,0 +1,98 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Fades the "_Saturation" float on four materials together; toonHouses' value is taken as the
+/// current state for all of them.
+/// </summary>
+public class VfxManager : MonoBehaviour {
+    public Material toonHouses;
+    public Material toonShrooms;
+    public Material sawRail;
+    public Material terrain;
+
+    public float SaturationIncrement;
+
+    private bool bSaturating;
+    private bool bDesaturating;
+
+	// Use this for initialization
+	void Start () {
+        // Values set on material assets can outlast a play session, so every start begins at full
+        // saturation.
+        toonHouses.SetFloat("_Saturation", 1);
+        toonShrooms.SetFloat("_Saturation", 1);
+        sawRail.SetFloat("_Saturation", 1);
+        terrain.SetFloat("_Saturation", 1);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+
+    public void Desaturate()
+    {
+        // The flags only stop a second copy of the same routine; Desaturate and Saturate can still
+        // run together and overwrite each other.
+        if (!bDesaturating)
+        {
+            StartCoroutine("DesaturationRoutine");
+        }
+    }
+
+    public void Saturate()
+    {
+        if (!bSaturating)
+        {
+            StartCoroutine("SaturationRoutine");
+        }
+    }
+
+    IEnumerator DesaturationRoutine()
+    {
+        bDesaturating = true;
+        // Starts from the current value so a partial fade carries on, e.g. saturation 0.3 gives
+        // progress 0.7.
+        float progress = 1.0f - toonHouses.GetFloat("_Saturation");
+
+
+        // Interpolate
+        while (progress < 1.0f)
+        {
+            toonHouses.SetFloat("_Saturation", (1 - progress));
+            toonShrooms.SetFloat("_Saturation", (1 - progress));
+            sawRail.SetFloat("_Saturation", (1 - progress));
+            terrain.SetFloat("_Saturation", (1 - progress));
+
+            yield return new WaitForSeconds(0.02f);
+            // Incremented after the wait, so the last value written stays short of the end. With
+            // an increment of 0.25 it writes 1, 0.75, 0.5 and 0.25. SaturationIncrement must be
+            // positive or the loop never ends.
+            progress += SaturationIncrement;
+        }
+
+        bDesaturating = false;
+    }
+
+    IEnumerator SaturationRoutine()
+    {
+        bSaturating = true;
+        float progress = toonHouses.GetFloat("_Saturation");
+
+        // Interpolate
+        while (progress < 1.0f)
+        {
+            toonHouses.SetFloat("_Saturation", (progress));
+            toonShrooms.SetFloat("_Saturation", (progress));
+            sawRail.SetFloat("_Saturation", (progress));
+            terrain.SetFloat("_Saturation", (progress));
+
+            yield return new WaitForSeconds(0.02f);
+            progress += SaturationIncrement;
+        }
+
+        bSaturating = false;
+    }
+}
