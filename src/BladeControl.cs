@@ -32,6 +32,15 @@ public class BladeControl : MonoBehaviour {
 		}
 	}
 	
+	void OnTriggerEnter(Collider other) {
+
+		//Bloody at the first pig or wolf
+
+		if (other.name.Contains("Pig") || other.name.Contains("Wolf")) {
+			FirstBlood();
+		}
+	}
+	
 	void FixedUpdate () {
 
 		//Check mouse

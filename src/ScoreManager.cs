@@ -58,8 +58,8 @@ public class ScoreManager : MonoBehaviour {
         PlayerPrefs.Save();
 
 
-        // Lifetime rescues as a fraction of 10000, e.g. 2500 rescued gives 0.25.
-        float progress = (float)TotalPigsRescued/(float)10000;
+        // Lifetime rescues as a percentage of 10000, e.g. 2500 rescued gives 25.
+        float progress = (float)TotalPigsRescued/(float)10000 * 100;
 
         Social.ReportProgress(StaticResources.Achievement_Dodge10000Pigs,
                                 (progress), this.On10000PigsAchievementUnlocked);
@@ -72,11 +72,11 @@ public class ScoreManager : MonoBehaviour {
 
         if (Social.localUser.authenticated)
         {
-            // GetBytes on an int yields 4 bytes in the platform's byte order.
-            byte[] data_Pig = System.BitConverter.GetBytes(TotalPigsRescued);
+            // Each total is saved as UTF-8 decimal text, as GameSaveHandler reads it.
+            byte[] data_Pig = System.Text.Encoding.UTF8.GetBytes(TotalPigsRescued.ToString());
             GetComponent<GooglePlayManagement>().SaveGame(data_Pig, GameSaveHandler.TotalPigSlot);
 
-            byte[] data_Wolf = System.BitConverter.GetBytes(TotalWolvesSlain);
+            byte[] data_Wolf = System.Text.Encoding.UTF8.GetBytes(TotalWolvesSlain.ToString());
             GetComponent<GooglePlayManagement>().SaveGame(data_Wolf, GameSaveHandler.TotalWolfSlot);
 
             Social.ReportScore(PigsRescued, StaticResources.PigsRescuedInOneGameLeaderBoardId,

@@ -120,6 +120,10 @@ public class WolfAlpha : MonoBehaviour {
 		            "oncomplete", "Requeue"));
 
 	}
+
+	void Requeue() {
+		GameObject.Find("Pig Emitter").GetComponent<CreaturePool>().RequeueAlpha();
+	}
 	
 	void OnTriggerEnter(Collider other) {
 		

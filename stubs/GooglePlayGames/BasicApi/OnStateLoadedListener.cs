@@ -1,0 +1,10 @@
+// Stand-in for the Google Play Games plug-in: the cloud-save listener the game implements.
+namespace GooglePlayGames.BasicApi
+{
+	public interface OnStateLoadedListener
+	{
+		void OnStateLoaded(bool success, int slot, byte[] data);
+		byte[] OnStateConflict(int slot, byte[] localData, byte[] serverData);
+		void OnStateSaved(bool success, int slot);
+	}
+}
