@@ -63,9 +63,10 @@ while (!Host.quit && (line = Console.ReadLine()) != null) {
 
 static bool Found(string name)
 {
-	if (GameObject.Find(name) == null)
+	bool found = GameObject.Find(name) != null;
+	if (!found)
 		Console.WriteLine("no " + name);
-	return GameObject.Find(name) != null;
+	return found;
 }
 
 static void Show()
@@ -80,8 +81,10 @@ static void Show()
 			Console.WriteLine("slider " + g.name + ": " + g.GetComponent<UISlider>().sliderValue.ToString("0.##", CultureInfo.InvariantCulture));
 		if (g.GetComponent<UIButtonMessage>() != null)
 			Console.WriteLine("button " + g.name);
-		Vector3 p = g.transform.position, s = Camera.main == null ? p : Camera.main.WorldToScreenPoint(p);
-		if (g.GetComponent<Collider>() != null && Camera.main != null && s.x >= 0 && s.x <= 800 && s.y >= 0 && s.y <= 480)
+		if (g.GetComponent<Collider>() == null || Camera.main == null)
+			continue;
+		Vector3 p = g.transform.position, s = Camera.main.WorldToScreenPoint(p);
+		if (s.x >= 0 && s.x <= 800 && s.y >= 0 && s.y <= 480)
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "seen {0} at {1:0.##} {2:0.##}", g.name, p.x, p.z));
 	}
 }

@@ -276,13 +276,24 @@ namespace UnityEngine
 		static List<MonoBehaviour> Behaviours() => scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 		static bool Live(Component c) => c.enabled && c.gameObject.activeInHierarchy;
 
-		static bool Call(MonoBehaviour b, string name, object value)
+		static MethodInfo Method(MonoBehaviour b, string name)
 		{
 			(Type, string) key = (b.GetType(), name);
 			if (!methods.TryGetValue(key, out MethodInfo m))
 				methods[key] = m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-			m?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
+			return m;
+		}
+
+		/// <summary>With the value when the method takes one.</summary>
+		static object Invoke(MonoBehaviour b, MethodInfo m, object value) =>
+			m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
+
+		static bool Call(MonoBehaviour b, string name, object value)
+		{
+			MethodInfo m = Method(b, name);
+			if (m != null)
+				Invoke(b, m, value);
 			return m != null;
 		}
 
@@ -296,9 +307,7 @@ namespace UnityEngine
 
 		internal static void StartCoroutine(MonoBehaviour owner, string name, object value)
 		{
-			MethodInfo m = owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			var r = new Routine { owner = owner, name = name,
-				steps = (IEnumerator)m.Invoke(owner, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null) };
+			var r = new Routine { owner = owner, name = name, steps = (IEnumerator)Invoke(owner, Method(owner, name), value) };
 			routines.Add(r);
 			Step(r);
 		}
