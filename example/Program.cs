@@ -18,14 +18,14 @@ while (!Host.quit && (line = Console.ReadLine()) != null) {
 	float Number(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
 	switch (words[0]) {
 	case "click":
-		if (Found(rest))
-			GameObject.Find(rest).SendMessage("OnClick");
+		Named(rest)?.SendMessage("OnClick");
 		Host.Frame();
 		break;
 	case "slide":
 		string name = string.Join(" ", words.Skip(1).SkipLast(1));
-		if (Found(name))
-			GameObject.Find(name).GetComponent<UISlider>().sliderValue = Number(words.Length - 1);
+		UISlider slider = Named(name)?.GetComponent<UISlider>();
+		if (slider != null)
+			slider.sliderValue = Number(words.Length - 1);
 		Host.Frame();
 		break;
 	case "press":
@@ -61,10 +61,10 @@ while (!Host.quit && (line = Console.ReadLine()) != null) {
 	}
 }
 
-static bool Found(string name)
+static GameObject Named(string name)
 {
-	bool found = GameObject.Find(name) != null;
-	if (!found)
+	GameObject found = GameObject.Find(name);
+	if (found == null)
 		Console.WriteLine("no " + name);
 	return found;
 }
@@ -72,6 +72,7 @@ static bool Found(string name)
 static void Show()
 {
 	Console.WriteLine("level " + Application.loadedLevelName);
+	Camera camera = Camera.main;
 	foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>()) {
 		if (g.GetComponent<UILabel>() != null)
 			Console.WriteLine("label " + g.name + ": " + g.GetComponent<UILabel>().text);
@@ -81,9 +82,9 @@ static void Show()
 			Console.WriteLine("slider " + g.name + ": " + g.GetComponent<UISlider>().sliderValue.ToString("0.##", CultureInfo.InvariantCulture));
 		if (g.GetComponent<UIButtonMessage>() != null)
 			Console.WriteLine("button " + g.name);
-		if (g.GetComponent<Collider>() == null || Camera.main == null)
+		if (g.GetComponent<Collider>() == null || camera == null)
 			continue;
-		Vector3 p = g.transform.position, s = Camera.main.WorldToScreenPoint(p);
+		Vector3 p = g.transform.position, s = camera.WorldToScreenPoint(p);
 		if (s.x >= 0 && s.x <= 800 && s.y >= 0 && s.y <= 480)
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "seen {0} at {1:0.##} {2:0.##}", g.name, p.x, p.z));
 	}

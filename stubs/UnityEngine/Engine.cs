@@ -328,14 +328,14 @@ namespace UnityEngine
 				r.done |= !r.owner.gameObject.activeInHierarchy;
 		}
 
-		internal static IEnumerable<Collider> Colliders() =>
+		internal static List<Collider> Colliders() =>
 			scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 
 		/// <summary>Each collider is a box of its size around its object; both objects are told
 		/// when two boxes begin to overlap.</summary>
 		static void Triggers()
 		{
-			List<Collider> all = Colliders().ToList();
+			List<Collider> all = Colliders();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {
