@@ -18,9 +18,10 @@ public class GooglePlayManagement : MonoBehaviour {
 
 	void SignIn(){
 
-		// Both slots are requested once authentication reports back, so the local totals merge
-		// with the cloud ones.
+		// Both slots are requested once sign-in succeeds, so the local totals merge with the
+		// cloud ones.
 		Social.localUser.Authenticate ((bool success) => {
+			if (!success) return;
 			((PlayGamesPlatform)Social.Active).LoadState(GameSaveHandler.TotalPigSlot, stateHandler);
 			((PlayGamesPlatform)Social.Active).LoadState(GameSaveHandler.TotalWolfSlot, stateHandler);
 		});

@@ -18,8 +18,7 @@ public class TutorialManager : MonoBehaviour {
     public ETutorialPhase currentPhase;
 
     /// <summary>
-    /// Wolves slain in the trap step; reset only in Instruct_Trap, so kills from a failed try still
-    /// count after a retry.
+    /// Wolves slain in the current try of the trap step; each try starts again from zero.
     /// </summary>
     int trapWolf = 0;
 
@@ -79,6 +78,7 @@ public class TutorialManager : MonoBehaviour {
 
     void Spawn_Wolf_Double()
     {
+        trapWolf = 0;
         Hide_Tutorial();
         spawner.EmitWolf(0);
         spawner.EmitWolf(10);
@@ -131,9 +131,8 @@ public class TutorialManager : MonoBehaviour {
 
     void Instruct_Final()
     {
-        // Phase is set to ID_KILL_WOLF here, so a later SlayWolf or MissWolf reacts as in the
-        // kill-wolf step.
-        currentPhase = ETutorialPhase.ID_KILL_WOLF; 
+        // A later SlayWolf or MissWolf leaves the final step as it is.
+        currentPhase = ETutorialPhase.ID_DONE; 
         instructions.text = "Looks like you're ready for duty. Good luck!";
         buttonEvent.functionName = "StartLoadingArcade";
         Show_Tutorial();

@@ -34,8 +34,10 @@ public class VfxManager : MonoBehaviour {
 
     public void Desaturate()
     {
-        // The flags only stop a second copy of the same routine; Desaturate and Saturate can still
-        // run together and overwrite each other.
+        // The flags stop a second copy of the same routine; each call first stops the other
+        // routine, so the latest call wins.
+        StopCoroutine("SaturationRoutine");
+        bSaturating = false;
         if (!bDesaturating)
         {
             StartCoroutine("DesaturationRoutine");
@@ -44,6 +46,8 @@ public class VfxManager : MonoBehaviour {
 
     public void Saturate()
     {
+        StopCoroutine("DesaturationRoutine");
+        bDesaturating = false;
         if (!bSaturating)
         {
             StartCoroutine("SaturationRoutine");
@@ -61,16 +65,16 @@ public class VfxManager : MonoBehaviour {
         // Interpolate
         while (progress < 1.0f)
         {
+            // Stepped before the writes and capped at 1, so the last value written is the end.
+            // With an increment of 0.25 it writes 0.75, 0.5, 0.25 and 0. SaturationIncrement must
+            // be positive or the loop never ends.
+            progress = Mathf.Min(progress + SaturationIncrement, 1.0f);
             toonHouses.SetFloat("_Saturation", (1 - progress));
             toonShrooms.SetFloat("_Saturation", (1 - progress));
             sawRail.SetFloat("_Saturation", (1 - progress));
             terrain.SetFloat("_Saturation", (1 - progress));
 
             yield return new WaitForSeconds(0.02f);
-            // Incremented after the wait, so the last value written stays short of the end. With
-            // an increment of 0.25 it writes 1, 0.75, 0.5 and 0.25. SaturationIncrement must be
-            // positive or the loop never ends.
-            progress += SaturationIncrement;
         }
 
         bDesaturating = false;
@@ -84,13 +88,13 @@ public class VfxManager : MonoBehaviour {
         // Interpolate
         while (progress < 1.0f)
         {
+            progress = Mathf.Min(progress + SaturationIncrement, 1.0f);
             toonHouses.SetFloat("_Saturation", (progress));
             toonShrooms.SetFloat("_Saturation", (progress));
             sawRail.SetFloat("_Saturation", (progress));
             terrain.SetFloat("_Saturation", (progress));
 
             yield return new WaitForSeconds(0.02f);
-            progress += SaturationIncrement;
         }
 
         bSaturating = false;

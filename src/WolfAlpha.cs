@@ -87,6 +87,7 @@ public class WolfAlpha : MonoBehaviour {
 
 	void Die() {
 		if (!bDead) {
+			StopCoroutine ("HowlAndMove");
 			collider.enabled = false;
 			
 			animator.CrossFade ("death", .5f);

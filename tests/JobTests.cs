@@ -304,7 +304,7 @@ public class JobTests : Play
 
 		RunUntil(() => !Emitter.wolfPackActive, 15);
 		Host.Run(.5f);
-		Assert.True(houses.GetFloat("_Saturation") > .9f);
+		Assert.Equal(1, houses.GetFloat("_Saturation"));
 		Assert.False(Holder.GetComponent<ThemeSongManager>().bossTheme.isPlaying);
 		Assert.True(Holder.GetComponent<ThemeSongManager>().theme.isPlaying);
 		Assert.Equal(2, Emitter.difficulty);
@@ -316,12 +316,19 @@ public class JobTests : Play
 		Load("Level1", NoEmission);
 		SignIn("Ada Lovelace");
 		StartPack();
-		RunUntil(() => Holder.GetComponent<ScoreManager>().AlphasSlain == 1, 12);
+		GameObject alpha = Pool.GetWolfAlpha();
+		WolfAlpha howling = alpha.GetComponent<WolfAlpha>();
+		RunUntil(() => howling.GetComponent<AudioSource>().clip == howling.Sound_Howl, 8);
+		Tap(400, 330);
+		Tap(400, 330);
+		Assert.Equal(1, Holder.GetComponent<ScoreManager>().AlphasSlain);
+		Host.Run(3);
+		Assert.False(howling.collider.enabled);
+		Assert.Equal("death", howling.GetComponentInChildren<Animation>().playing);
 		Assert.True(Holder.GetComponent<ScoreManager>().WolvesSlain >= 1);
 		Social.ShowAchievementsUI();
 		Assert.Contains("achievement YOUR_ACHIEVEMENT_ID_1: 100 unlocked", output.ToString());
 
-		GameObject alpha = Pool.GetWolfAlpha();
 		Host.Run(5.5f);
 		Assert.False(alpha.activeSelf);
 		Assert.Equal(1000, alpha.transform.position.x);
@@ -417,9 +424,12 @@ public class JobTests : Play
 		}
 
 		Emitter.lanes = all;
-		Click("Next");
-		RunUntil(() => GameObject.Find("Tutorial Panel") != null, 10);
-		Assert.Equal(TutorialManager.ETutorialPhase.ID_TRAP_FAIL, tutorial.currentPhase);
+		Host.Press(800, 240);
+		for (int i = 0; i < 2; i++) {
+			Click("Next");
+			RunUntil(() => GameObject.Find("Tutorial Panel") != null, 10);
+			Assert.Equal(TutorialManager.ETutorialPhase.ID_TRAP_FAIL, tutorial.currentPhase);
+		}
 		Click("Next");
 		Tap(350, 240);
 		Tap(350, 240);
@@ -427,6 +437,8 @@ public class JobTests : Play
 		RunUntil(() => GameObject.Find("Tutorial Panel") != null, 10);
 		Assert.StartsWith("Looks like you're ready", Text("Instructions"));
 		Host.Release();
+		Holder.SendMessage("SlayWolf");
+		Assert.StartsWith("Looks like you're ready", Text("Instructions"));
 		Click("Next");
 		Host.Run(1.1f);
 		Assert.Equal("Level1", Application.loadedLevelName);
@@ -439,10 +451,10 @@ public class JobTests : Play
 		Material houses = Holder.GetComponent<VfxManager>().toonHouses;
 		Host.Key(KeyCode.D);
 		Host.Run(1);
-		Assert.True(houses.GetFloat("_Saturation") < .1f);
+		Assert.Equal(0, houses.GetFloat("_Saturation"));
 		Host.Key(KeyCode.S);
 		Host.Run(1);
-		Assert.True(houses.GetFloat("_Saturation") > .9f);
+		Assert.Equal(1, houses.GetFloat("_Saturation"));
 		Host.Key(KeyCode.Escape);
 		Host.Frame();
 		Host.Frame();
