@@ -57,7 +57,6 @@ public class TutorialManager : MonoBehaviour {
 
     void Instruct_Trap()
     {
-        trapWolf = 0;
         currentPhase = ETutorialPhase.ID_TRAP;
         instructions.text = "The next two wolves are a bit harder to stop.\nDouble-tap on the ground to place a trap.";
         buttonEvent.functionName = "Spawn_Wolf_Double";
