@@ -32,12 +32,11 @@ public class GameSaveHandler: OnStateLoadedListener
 						} else if (slot == TotalWolfSlot) {
 
 								string s = Encoding.UTF8.GetString (data, 0, data.Length);
-								// Same merge as the pig slot, but for the wolf total; the variable
-								// names are shared with the pig branch.
-								int totalPigs = int.Parse (s);
-								int lsPigs = PlayerPrefs.GetInt ("TotalWolvesSlain");
-								totalPigs = Mathf.Max (totalPigs, lsPigs);
-								PlayerPrefs.SetInt ("TotalWolvesSlain", totalPigs);
+								// Same merge as the pig slot, but for the wolf total.
+								int totalWolves = int.Parse (s);
+								int lsWolves = PlayerPrefs.GetInt ("TotalWolvesSlain");
+								totalWolves = Mathf.Max (totalWolves, lsWolves);
+								PlayerPrefs.SetInt ("TotalWolvesSlain", totalWolves);
 						}
 				}
 		}
@@ -49,11 +48,11 @@ public class GameSaveHandler: OnStateLoadedListener
 		{
 				// the larger total wins.
 				string s1 = Encoding.UTF8.GetString (localData, 0, localData.Length);
-				int totalPigs1 = int.Parse (s1);
+				int localTotal = int.Parse (s1);
 				string s2 = Encoding.UTF8.GetString (serverData, 0, serverData.Length);
-				int totalPigs2 = int.Parse (s2);
+				int serverTotal = int.Parse (s2);
 				// On a tie the local copy is returned.
-				if (totalPigs2 > totalPigs1)
+				if (serverTotal > localTotal)
 						return serverData;
 				
 				return localData;
