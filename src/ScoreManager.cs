@@ -59,7 +59,7 @@ public class ScoreManager : MonoBehaviour {
 
 
         // Lifetime rescues as a percentage of 10000, e.g. 2500 rescued gives 25.
-        float progress = (float)TotalPigsRescued/(float)10000 * 100;
+        float progress = (float)TotalPigsRescued/10000 * 100;
 
         Social.ReportProgress(StaticResources.Achievement_Dodge10000Pigs,
                                 (progress), this.On10000PigsAchievementUnlocked);

@@ -39,7 +39,7 @@ public class ThemeSongManager : MonoBehaviour {
             // fade stalls while timeScale is 0.
             progress += 0.05f;
             bossTheme.volume = (toBoss) ? progress : 1.0f-progress;
-            theme.volume = (toBoss) ? 1.0f - progress : progress; ;
+            theme.volume = (toBoss) ? 1.0f - progress : progress;
             yield return new WaitForSeconds(0.02f);
         }
 

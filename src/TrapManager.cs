@@ -72,7 +72,7 @@ public class TrapManager : MonoBehaviour {
         RaycastHit hit;
         if (Physics.Raycast(ray, out hit))
         {
-            Object Spawn = Instantiate(Trap, hit.point, Quaternion.identity);
+            Instantiate(Trap, hit.point, Quaternion.identity);
         }
     }
 }
