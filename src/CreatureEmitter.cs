@@ -156,18 +156,18 @@ public class CreatureEmitter : MonoBehaviour {
 		GameObject.Find("Script Holder").GetComponent<VfxManager>().Desaturate();
 		yield return new WaitForSeconds(3);
 		// Only one alpha exists in the pool and it is reused each time.
-		GameObject temp = pool.GetWolfAlpha();
-		temp.transform.position = new Vector3(
+		GameObject alpha = pool.GetWolfAlpha();
+		alpha.transform.position = new Vector3(
 			100,
 			transform.position.y,
 			transform.position.z);
-		temp.SetActive(true);
-		temp.transform.parent = transform;
-		temp.GetComponent<WolfAlpha>().ResetParams();
-		temp.GetComponent<WolfAlpha>().StartEntrance();
+		alpha.SetActive(true);
+		alpha.transform.parent = transform;
+		alpha.GetComponent<WolfAlpha>().ResetParams();
+		alpha.GetComponent<WolfAlpha>().StartEntrance();
 		// The receiver is assigned after StartEntrance, so the alpha must not reach Die or Free
 		// within this frame.
-		temp.GetComponent<WolfAlpha>().eventReceiver = GameObject.Find("Script Holder");
+		alpha.GetComponent<WolfAlpha>().eventReceiver = GameObject.Find("Script Holder");
 
 		yield return new WaitForSeconds(3);
 		
